@@ -157,7 +157,7 @@ namespace csvtovcard
         /// A plain comma split is used when it gives exactly columnsCount parts. Otherwise, parts
         /// are joined back together from one with an odd quote count until a part ends in a quote
         /// with an even running total. For example, "x,y" gives the parts "x and y", which are
-        /// rejoined as "x,y". Any part whose index is at or beyond columnsCount is discarded.
+        /// rejoined as "x,y". Any field gathered after the first columnsCount fields is discarded.
         /// </summary>
         private static string[] SplitWithDoubleQuotes(string datarow, int columnsCount)
         {
@@ -181,7 +181,7 @@ namespace csvtovcard
                         //ーダブルクオート開始の場合
                         if (!(doubleQuoteStartFlag || '"' == splitData[indexsplit][0]))
                         {
-                            if (indexsplit < columnsCount)
+                            if (listResult.Count < columnsCount)
                             {
                                 listResult.Add(splitData[indexsplit]);
                             }
@@ -192,7 +192,7 @@ namespace csvtovcard
                     else
                     {
                         //カンマ分割時の文字にダブルクオートを含まない場合はそのままスキップ
-                        if (indexsplit < columnsCount)
+                        if (listResult.Count < columnsCount)
                         {
                             listResult.Add(splitData[indexsplit]);
                         }
@@ -245,7 +245,7 @@ namespace csvtovcard
                                 }
                             }
 
-                            if (indexsplit < columnsCount)
+                            if (listResult.Count < columnsCount)
                             {
                                 listResult.Add(strBilder.ToString());
                             }
@@ -255,7 +255,7 @@ namespace csvtovcard
                     }
                     else
                     {
-                        if (indexsplit < columnsCount)
+                        if (listResult.Count < columnsCount)
                         {
                             listResult.Add(splitData[indexsplit]);
                         }

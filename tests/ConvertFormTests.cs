@@ -63,6 +63,19 @@ namespace csvtovcard.Tests
         }
 
         [Fact]
+        public void OpenCsv_JoinsQuotedFieldsAndDropsFieldsBeyondTheHeader()
+        {
+            string csv = Path.Combine(this.dir, "quoted.csv");
+            File.WriteAllLines(csv, new[] { Header, "佐藤,花子,\"XYZ, Inc.\",080-3333-4444,hanako@example.com", "", "\"say \"\"hi\"\"\",\"\",x,y,z,extra" });
+
+            var table = (DataTable)this.Call("OpenCSV", csv, false, false);
+
+            Assert.Equal(3, table.Rows.Count);
+            Assert.Equal(new object[] { "佐藤", "花子", "XYZ, Inc.", "080-3333-4444", "hanako@example.com" }, table.Rows[1].ItemArray);
+            Assert.Equal(new object[] { "say \"hi\"", "", "x", "y", "z" }, table.Rows[2].ItemArray);
+        }
+
+        [Fact]
         public void ChooseCsv_MatchesFieldNamesAliasesAndTheVcardPrefixIgnoringCase()
         {
             this.Choose("rules", "X-VCARD:Notes,fullname,敬称,Unknown", "a,b,c,d");
