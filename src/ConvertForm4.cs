@@ -357,7 +357,7 @@ namespace csvtovcard
                 this.targetTable?.Dispose();
                 this.targetTable = null;
                 // The file is read again in full here, because LoadCsvColumns loaded only the
-                // header row.
+                // header row and the first data row.
                 this.targetTable = OpenCSV(this.csvFileTextBox.Text, this.removeNewLineCheckBox.Checked, false);
                 if (!(this.targetTable is null))
                 {
@@ -677,13 +677,13 @@ namespace csvtovcard
                 }
 
                 // Handles header pairs like "Phone 1 - Type" / "Phone 1 - Value" by using the Type
-                // value from a sample row to pick the phone or e-mail field. Any index error is
-                // swallowed, leaving the column unmapped.
-                if (this.targetTable.Rows.Count > 0 && i > 1)
+                // value from the first data row (table row 1) to pick the phone or e-mail field.
+                // Any index error is swallowed, leaving the column unmapped.
+                if (this.targetTable.Rows.Count > 1 && i > 0)
                 {
                     try
                     {
-                        DataRow sampleRow = this.targetTable.Rows[i - 1];
+                        DataRow sampleRow = this.targetTable.Rows[1];
                         string typeValue = sampleRow[i - 1].ToString();
                         for (int n = 1; n < 10; n++)
                         {

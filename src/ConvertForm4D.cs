@@ -12,8 +12,9 @@ namespace csvtovcard
         /// <summary>
         /// Reads the whole file with Encoding.Default, regardless of the encoding chosen in the
         /// form. Row 0 supplies the column names and is also added as a data row, which is why
-        /// conversion starts at row 1. With sampleOnly set, only that first line is parsed. On any
-        /// outer failure it shows the message and returns null.
+        /// conversion starts at row 1. With sampleOnly set, only that first line and the next one,
+        /// the first data row, are parsed. On any outer failure it shows the message and returns
+        /// null.
         /// </summary>
         private static DataTable OpenCSV(string fileName, bool isDelEnter = false, bool sampleOnly = false)
         {
@@ -33,7 +34,7 @@ namespace csvtovcard
 
                 if (sampleOnly)
                 {
-                    rowcount = 1;
+                    rowcount = Math.Min(rowcount, 2);
                 }
 
                 if (isDelEnter)

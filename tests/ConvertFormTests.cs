@@ -84,6 +84,16 @@ namespace csvtovcard.Tests
         }
 
         [Fact]
+        public void ChooseCsv_MapsPhoneAndEmailValueColumnsByTheTypeInTheFirstDataRow()
+        {
+            this.Choose("pairs", "Name,Given Name,Family Name,E-mail 1 - Type,E-mail 1 - Value,Phone 1 - Type,Phone 1 - Value,E-mail 2 - Type,E-mail 2 - Value", "Taro Yamada,Taro,Yamada,* Home,taro@example.com,Mobile,090-1111-2222,Other,t@example.org");
+            Assert.Equal(new[] { "LastName", "", "", "", "Email1Address", "", "MobilePhone", "", "Email2Address" }, this.Mappings());
+
+            this.Choose("header", "Phone 1 - Type,Phone 1 - Value");
+            Assert.Equal(new[] { "", "" }, this.Mappings());
+        }
+
+        [Fact]
         public void ChangeMapping_AMenuEntrySetsTheClickedRowAndTheSelectEntryClearsIt()
         {
             this.Choose("map", Header, "山田,太郎,ABC,090,t@example.com");
