@@ -329,13 +329,18 @@ namespace csvtovcard
             }
 
             Encoding currentFileEncoding = Encoding.Default;
+            // The combo box's own entries describe an encoding, so each is turned into its name,
+            // in the entries' order. The automatic and ANSI entries mean Encoding.Default.
+            string[] entryEncodingNames = { "", "shift_jis", "iso-2022-jp", "euc-jp", "utf-8", "" };
+            int entryIndex = this.encodingComboBox.Items.IndexOf(this.encodingComboBox.Text);
+            string encodingName = entryIndex >= 0 && entryIndex < entryEncodingNames.Length ? entryEncodingNames[entryIndex] : this.encodingComboBox.Text;
             try
             {
-                // Any name Encoding.GetEncoding rejects, such as the descriptive combo box
-                // entries, lands in the catch block and stops the run.
-                currentFileEncoding = this.encodingComboBox.Text == "" || this.encodingComboBox.Text.ToUpper() == "自動（初期値）"
+                // Any other name that Encoding.GetEncoding rejects lands in the catch block and
+                // stops the run.
+                currentFileEncoding = encodingName == "" || this.encodingComboBox.Text.ToUpper() == "自動（初期値）"
                     ? Encoding.Default
-                    : Encoding.GetEncoding(this.encodingComboBox.Text);
+                    : Encoding.GetEncoding(encodingName);
             }
             catch
             {

@@ -204,6 +204,19 @@ namespace csvtovcard.Tests
         }
 
         [Fact]
+        public void Run_WritesInTheEncodingThatAComboEntryNames()
+        {
+            string vcf = this.Choose("sjis", "姓", "山田");
+            this.Get<CheckBox>("specifyEncodingCheckBox").Checked = true;
+            this.Get<ComboBox>("encodingComboBox").Text = "Shift-JIS 日本語";
+
+            this.Click("RunButton_Click");
+
+            string card = string.Join(Environment.NewLine, "BEGIN:VCARD", "VERSION:2.1", "N:山田;;;;", "FN:山田", "END:VCARD", "");
+            Assert.Equal(Encoding.GetEncoding("shift_jis").GetBytes(card), File.ReadAllBytes(vcf));
+        }
+
+        [Fact]
         public void Update_RunsTheLicenceToolWhichRefusesAndChecksTheLicenceAgain()
         {
             string stubs = AppDomain.CurrentDomain.BaseDirectory;
