@@ -287,6 +287,7 @@ namespace csvtovcard.Tests
                         }
                     }
                 };
+                // Mono's file dialog otherwise opens in ~/Desktop and complains where there is none.
                 if (dialog != null)
                 {
                     this.Get<FileDialog>(dialog).InitialDirectory = this.dir;
