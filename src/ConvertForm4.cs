@@ -338,7 +338,7 @@ namespace csvtovcard
             {
                 // Any other name that Encoding.GetEncoding rejects lands in the catch block and
                 // stops the run.
-                currentFileEncoding = encodingName == "" || this.encodingComboBox.Text.ToUpper() == "自動（初期値）"
+                currentFileEncoding = encodingName == ""
                     ? Encoding.Default
                     : Encoding.GetEncoding(encodingName);
             }
