@@ -566,8 +566,9 @@ namespace csvtovcard
 
                         printcounter++;
                         // In merge mode the lines keep accumulating and are written once after the
-                        // loop. Otherwise each card goes to its own file.
-                        if (this.mergeFileCheckBox.Checked)
+                        // loop. In folder mode the card has already gone to its own file. Otherwise
+                        // each card goes to its own file beside the .vcf path.
+                        if (this.mergeFileCheckBox.Checked || this.outputFolderRadioButton.Checked)
                         {
                             continue;
                         }

@@ -146,6 +146,14 @@ namespace csvtovcard.Tests
             Assert.False(File.Exists(vcf));
             Assert.Contains("N:山田;;;;", File.ReadAllLines(Path.Combine(this.dir, "name1.VCF")));
             Assert.Contains("N:佐藤;;;;", File.ReadAllLines(Path.Combine(this.dir, "name2.VCF")));
+
+            string folder = Path.Combine(this.dir, "cards") + "\\";
+            this.Get<RadioButton>("outputFolderRadioButton").Checked = true;
+            this.Get<TextBox>("outputFolderTextBox").Text = folder;
+            this.Get<TextBox>("vcfFileTextBox").Text = "";
+            this.Click("RunButton_Click");
+            Assert.Contains("N:山田;;;;", File.ReadAllLines(folder + "1_山田.VCF"));
+            Assert.Contains("N:佐藤;;;;", File.ReadAllLines(folder + "2_佐藤.VCF"));
         }
 
         [Fact]
