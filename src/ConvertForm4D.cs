@@ -231,7 +231,7 @@ namespace csvtovcard
                                 }
                             }
 
-                            if (!(splitData[indexsplit][splitData[indexsplit].Length - 1] == '"' && countQuot % 2 == 0))
+                            if (!(splitData[indexsplit].EndsWith("\"", StringComparison.Ordinal) && countQuot % 2 == 0))
                             {
                                 continue;
                             }

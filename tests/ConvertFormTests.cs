@@ -66,13 +66,14 @@ namespace csvtovcard.Tests
         public void OpenCsv_JoinsQuotedFieldsAndDropsFieldsBeyondTheHeader()
         {
             string csv = Path.Combine(this.dir, "quoted.csv");
-            File.WriteAllLines(csv, new[] { Header, "佐藤,花子,\"XYZ, Inc.\",080-3333-4444,hanako@example.com", "", "\"say \"\"hi\"\"\",\"\",x,y,z,extra" });
+            File.WriteAllLines(csv, new[] { Header, "佐藤,花子,\"XYZ, Inc.\",080-3333-4444,hanako@example.com", "", "\"say \"\"hi\"\"\",\"\",x,y,z,extra", "佐藤,花子,\"A,,B\",080,x@example.com" });
 
             var table = (DataTable)this.Call("OpenCSV", csv, false, false);
 
-            Assert.Equal(3, table.Rows.Count);
+            Assert.Equal(4, table.Rows.Count);
             Assert.Equal(new object[] { "佐藤", "花子", "XYZ, Inc.", "080-3333-4444", "hanako@example.com" }, table.Rows[1].ItemArray);
             Assert.Equal(new object[] { "say \"hi\"", "", "x", "y", "z" }, table.Rows[2].ItemArray);
+            Assert.Equal(new object[] { "佐藤", "花子", "A,,B", "080", "x@example.com" }, table.Rows[3].ItemArray);
         }
 
         [Fact]
