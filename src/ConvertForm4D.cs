@@ -251,6 +251,7 @@ namespace csvtovcard
                                 listResult.Add(strBilder.ToString());
                             }
 
+                            doubleQuoteStartFlag = false;
                             break;
                         }
                     }
