@@ -129,20 +129,24 @@ namespace csvtovcard
                     file.Read(data, 0, 5);
                 }
 
-                // The UTF-8 mark is tested first. The two-byte FE FF test comes before the
-                // four-byte 00 00 FE FF test, and the two never overlap because their first bytes
-                // differ.
+                // The UTF-8 mark is tested first. The two-byte FE FF and FF FE tests come before the
+                // four-byte 00 00 FE FF test, and they never overlap because their first bytes
+                // differ. FF FE 00 00, the little-endian UTF-32 mark, is left undetected.
                 if (data[0] == 0xef && data[1] == 0xbb && data[2] == 0xbf)
                 {
                     encoding = Encoding.UTF8;
                 }
                 else if (data[0] == 0xfe && data[1] == 0xff)
                 {
+                    encoding = Encoding.BigEndianUnicode;
+                }
+                else if (data[0] == 0xff && data[1] == 0xfe && (data[2] != 0 || data[3] != 0))
+                {
                     encoding = Encoding.Unicode;
                 }
                 else if (data[0] == 0 && data[1] == 0 && data[2] == 0xfe && data[3] == 0xff)
                 {
-                    encoding = Encoding.UTF32;
+                    encoding = new UTF32Encoding(true, true);
                 }
                 else if (data[0] == 0x2b && data[1] == 0x2f && data[2] == 0x76)
                 {

@@ -52,7 +52,7 @@ namespace csvtovcard.Tests
         public void ChooseCsv_SetsThePathsMapsTheHeaderAndDetectsTheEncoding()
         {
             string csv = Path.Combine(this.dir, "list.csv");
-            File.WriteAllText(csv, Header + "\n山田,太郎,ABC,090-1111-2222,taro@example.com\n", Encoding.BigEndianUnicode);
+            File.WriteAllText(csv, Header + "\n山田,太郎,ABC,090-1111-2222,taro@example.com\n", Encoding.Unicode);
 
             this.Click("CsvBrowseButton_Click", "csvOpenFileDialog", csv);
 
@@ -60,6 +60,10 @@ namespace csvtovcard.Tests
             Assert.Equal(Path.Combine(this.dir, "list.vcf"), this.Get<TextBox>("vcfFileTextBox").Text);
             Assert.Equal(new[] { "LastName", "FirstName", "Company", "MobilePhone", "Email1Address" }, this.Mappings());
             Assert.Equal("UTF-16", this.Get<ComboBox>("encodingComboBox").Text);
+
+            File.WriteAllText(csv, Header + "\n", Encoding.BigEndianUnicode);
+            this.Click("CsvBrowseButton_Click", "csvOpenFileDialog", csv);
+            Assert.Equal("UTF-16BE", this.Get<ComboBox>("encodingComboBox").Text);
         }
 
         [Fact]
