@@ -112,10 +112,10 @@ namespace csvtovcard
                     }
                 }
             }
-            catch (Exception expre)
+            catch (Exception ex)
             {
                 dataTable = null;
-                _ = System.Windows.Forms.MessageBox.Show(expre.Message, "確認", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                _ = System.Windows.Forms.MessageBox.Show(ex.Message, "確認", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
             return dataTable;

@@ -370,7 +370,7 @@ namespace csvtovcard
                 this.targetTable = OpenCSV(this.csvFileTextBox.Text, this.removeNewLineCheckBox.Checked, false);
                 if (!(this.targetTable is null))
                 {
-                    var sbnewtext = new List<string>();
+                    var cardLines = new List<string>();
                     // Starts at 1 on purpose. Row 0 of the table holds the header line, since
                     // OpenCSV also adds rows[0] as data. With isFree set, rows 1 to 10 are
                     // converted and the loop stops at row 11.
@@ -382,27 +382,27 @@ namespace csvtovcard
                             break;
                         }
 
-                        // Remembers where this card starts in sbnewtext. In merge mode the list
+                        // Remembers where this card starts in cardLines. In merge mode the list
                         // gathers every card, so the N: search and insertion below must stay
                         // within this card.
-                        int txt_insertcount = sbnewtext.Count;
-                        sbnewtext.Add("BEGIN:VCARD");
-                        sbnewtext.Add("VERSION:2.1");
-                        var CompanyName = "";
-                        var AllName = "";
-                        var EMail = "";
+                        int cardStart = cardLines.Count;
+                        cardLines.Add("BEGIN:VCARD");
+                        cardLines.Add("VERSION:2.1");
+                        var compoundPrefix = "";
+                        var compoundValue = "";
+                        var fullName = "";
                         for (int i = 0; i < this.colsrelation.GetLength(0); i++)
                         {
                             // A compound property is written once its "info" rows end, that is, at
                             // the first non-"info" row. It is dropped if all its parts are empty
                             // or only quotes.
-                            if (this.colsrelation[i, 0] != "info" && CompanyName != "")
+                            if (this.colsrelation[i, 0] != "info" && compoundPrefix != "")
                             {
-                                if (AllName.Replace("\"", "").Trim() != "")
+                                if (compoundValue.Replace("\"", "").Trim() != "")
                                 {
-                                    sbnewtext.Add(CompanyName + AllName);
-                                    CompanyName = "";
-                                    AllName = "";
+                                    cardLines.Add(compoundPrefix + compoundValue);
+                                    compoundPrefix = "";
+                                    compoundValue = "";
                                 }
                             }
 
@@ -418,7 +418,7 @@ namespace csvtovcard
                                     {
                                         // The full name is also kept for the per-card file name in
                                         // folder mode.
-                                        EMail = maptoItemvalue;
+                                        fullName = maptoItemvalue;
                                     }
 
                                     if (this.colsrelation[i, 2] == "TEL:")
@@ -439,7 +439,7 @@ namespace csvtovcard
 
                                     if (maptoItemvalue != "")
                                     {
-                                        sbnewtext.Add(this.colsrelation[i, 2] + maptoItemvalue);
+                                        cardLines.Add(this.colsrelation[i, 2] + maptoItemvalue);
                                     }
                                 }
                                 else if (this.colsrelation[i, 1] == "FullName")
@@ -450,8 +450,8 @@ namespace csvtovcard
                                     if (maptoItemvalue != "")
                                     {
                                         maptoItemvalue = maptoItemvalue.Replace(";", " ").Replace("  ", " ").Replace("  ", " ").Trim();
-                                        sbnewtext.Add(this.colsrelation[i, 2] + maptoItemvalue);
-                                        EMail = maptoItemvalue;
+                                        cardLines.Add(this.colsrelation[i, 2] + maptoItemvalue);
+                                        fullName = maptoItemvalue;
                                     }
                                 }
                             }
@@ -460,22 +460,22 @@ namespace csvtovcard
                             {
                                 if (this.colsrelation[i, 2] != "")
                                 {
-                                    CompanyName = this.colsrelation[i, 2];
-                                    AllName = "";
+                                    compoundPrefix = this.colsrelation[i, 2];
+                                    compoundValue = "";
                                 }
                             }
 
                             if (this.colsrelation[i, 0] == "info")
                             {
-                                if (CompanyName != "")
+                                if (compoundPrefix != "")
                                 {
                                     var cur = this.GetRelationValue(this.targetTable.Rows[printcounter], this.colsrelation[i, 1]);
-                                    if (AllName != "")
+                                    if (compoundValue != "")
                                     {
-                                        AllName += ";";
+                                        compoundValue += ";";
                                     }
 
-                                    AllName += cur;
+                                    compoundValue += cur;
                                 }
                             }
                         }
@@ -483,55 +483,55 @@ namespace csvtovcard
                         // Flushes a compound property that is still open when the table ends,
                         // which happens when the last row is an "info" row (HomeCountry before
                         // Notes still flushes at Notes).
-                        if (CompanyName != "")
+                        if (compoundPrefix != "")
                         {
-                            if (AllName.Replace("\"", "").Trim() != "")
+                            if (compoundValue.Replace("\"", "").Trim() != "")
                             {
-                                sbnewtext.Add(CompanyName + AllName);
-                                CompanyName = "";
-                                AllName = "";
+                                cardLines.Add(compoundPrefix + compoundValue);
+                                compoundPrefix = "";
+                                compoundValue = "";
                             }
                         }
                         // A count of 2 means only BEGIN and VERSION were added for the first
                         // record, so nothing was mapped, and the run stops without writing
                         // anything.
-                        if (printcounter == 1 && sbnewtext.Count == 2)
+                        if (printcounter == 1 && cardLines.Count == 2)
                         {
                             _ = System.Windows.Forms.MessageBox.Show("どこの欄にもメールアドレスが見つかりません。", this.productName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             return;
                         }
 
-                        int insertfincounter = sbnewtext.Count;
-                        var NameFound = false;
+                        int cardEnd = cardLines.Count;
+                        var nameFound = false;
                         // Looks for a line starting with "N:" anywhere in this card. NICKNAME:
                         // does not match because the test requires position 0.
-                        for (int i2 = txt_insertcount; i2 < insertfincounter; i2++)
+                        for (int i = cardStart; i < cardEnd; i++)
                         {
-                            if (sbnewtext[i2].IndexOf("N:", 0) == 0)
+                            if (cardLines[i].IndexOf("N:", 0) == 0)
                             {
-                                NameFound = true;
+                                nameFound = true;
                                 break;
                             }
                         }
 
-                        if (!NameFound)
+                        if (!nameFound)
                         {
                             // Inserted right after BEGIN and VERSION so that every card carries an
                             // N property, even an empty one.
-                            sbnewtext.Insert(txt_insertcount + 2, "N:;;;;");
+                            cardLines.Insert(cardStart + 2, "N:;;;;");
                         }
 
-                        sbnewtext.Add("END:VCARD");
+                        cardLines.Add("END:VCARD");
 
                         if (this.outputFolderRadioButton.Checked)
                         {
                             var written = false;
                             try
                             {
-                                EMail = EMail.Replace("\\", "").Replace("/", "").Replace(":", "").Replace("*", "").Replace("?", "").Replace("<", "").Replace(">", "").Replace("|", "");
-                                using (var streamWriter = new StreamWriter(this.outputFolderTextBox.Text + printcounter + @"_" + EMail + @".VCF", false, currentFileEncoding))
+                                fullName = fullName.Replace("\\", "").Replace("/", "").Replace(":", "").Replace("*", "").Replace("?", "").Replace("<", "").Replace(">", "").Replace("|", "");
+                                using (var streamWriter = new StreamWriter(this.outputFolderTextBox.Text + printcounter + @"_" + fullName + @".VCF", false, currentFileEncoding))
                                 {
-                                    foreach (string text in sbnewtext)
+                                    foreach (string text in cardLines)
                                     {
                                         streamWriter.WriteLine(text);
                                     }
@@ -550,11 +550,11 @@ namespace csvtovcard
                             {
                                 try
                                 {
-                                    using (var streamWriter2 = new StreamWriter(this.outputFolderTextBox.Text + printcounter + ".VCF", false, currentFileEncoding))
+                                    using (var streamWriter = new StreamWriter(this.outputFolderTextBox.Text + printcounter + ".VCF", false, currentFileEncoding))
                                     {
-                                        foreach (string text2 in sbnewtext)
+                                        foreach (string text in cardLines)
                                         {
-                                            streamWriter2.WriteLine(text2);
+                                            streamWriter.WriteLine(text);
                                         }
                                     }
                                 }
@@ -565,7 +565,7 @@ namespace csvtovcard
                                 }
                             }
 
-                            sbnewtext.Clear();
+                            cardLines.Clear();
                         }
 
                         printcounter++;
@@ -583,15 +583,15 @@ namespace csvtovcard
                         // shorter than four characters throws here.
                         ofilename = ofilename.Remove(ofilename.Length - 4, 4);
                         ofilename = ofilename + (printcounter - 1) + ".VCF";
-                        using (var streamWriter3 = new StreamWriter(ofilename, false, currentFileEncoding))
+                        using (var streamWriter = new StreamWriter(ofilename, false, currentFileEncoding))
                         {
-                            foreach (string text3 in sbnewtext)
+                            foreach (string text in cardLines)
                             {
-                                streamWriter3.WriteLine(text3);
+                                streamWriter.WriteLine(text);
                             }
                         }
 
-                        sbnewtext.Clear();
+                        cardLines.Clear();
                     }
 
                     if (this.singleFileRadioButton.Checked)
@@ -600,11 +600,11 @@ namespace csvtovcard
                         {
                             if (this.mergeFileCheckBox.Checked)
                             {
-                                using (var streamWriter4 = new StreamWriter(this.vcfFileTextBox.Text, false, currentFileEncoding))
+                                using (var streamWriter = new StreamWriter(this.vcfFileTextBox.Text, false, currentFileEncoding))
                                 {
-                                    foreach (string text4 in sbnewtext)
+                                    foreach (string text in cardLines)
                                     {
-                                        streamWriter4.WriteLine(text4);
+                                        streamWriter.WriteLine(text);
                                     }
                                 }
                             }
@@ -853,12 +853,12 @@ namespace csvtovcard
         /// the table column index, because LoadCsvColumns adds one grid row per column in order.
         /// Commas become spaces. An unmapped field yields an empty string.
         /// </summary>
-        private string GetRelationValue(DataRow selectrow, string ColumnsName)
+        private string GetRelationValue(DataRow selectrow, string fieldName)
         {
             int i;
             for (i = 0; i < this.mappingGridView.Rows.Count; i++)
             {
-                if (string.Equals(this.mappingGridView.Rows[i].Cells[1].Value.ToString(), ColumnsName))
+                if (string.Equals(this.mappingGridView.Rows[i].Cells[1].Value.ToString(), fieldName))
                 {
                     return selectrow[i].ToString().Replace(",", " ").Trim();
                 }
