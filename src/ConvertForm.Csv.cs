@@ -162,8 +162,7 @@ namespace csvtovcard
         /// </summary>
         private static string[] SplitWithDoubleQuotes(string datarow, int columnsCount)
         {
-            string entryrow = datarow;
-            string[] splitData = entryrow.Split(',');
+            string[] splitData = datarow.Split(',');
             if (splitData.Length == columnsCount)
             {
                 return RemoveDoubleQuotes(splitData);
@@ -218,7 +217,6 @@ namespace csvtovcard
                         retStart = indexsplit;
                         // Restarts the inner scan at the part after the opening one. After a
                         // break, the outer loop's increment moves past the closing part.
-                        indexsplit++;
                         indexsplit = retStart + 1;
                         for (; indexsplit < splitData.Length; indexsplit++)
                         {

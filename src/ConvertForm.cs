@@ -249,7 +249,7 @@ namespace csvtovcard
         private void OutputFolderRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             this.singleFileRadioButton.Checked = !this.outputFolderRadioButton.Checked;
-            this.outputFolderTextBox.Enabled = this.outputFolderRadioButton.Checked ? this.outputFolderRadioButton.Enabled : false;
+            this.outputFolderTextBox.Enabled = this.outputFolderRadioButton.Checked && this.outputFolderRadioButton.Enabled;
             this.outputFolderBrowseButton.Enabled = this.outputFolderTextBox.Enabled;
         }
 
@@ -627,13 +627,12 @@ namespace csvtovcard
                     }
 
                     string outDirectory = string.Empty;
-                    // Opens Explorer on the folder of the .vcf path. The substring keeps the
-                    // trailing backslash.
+                    // Opens Explorer on the folder of the .vcf path, cut after its last backslash
+                    // so that the backslash stays.
                     int pos = this.vcfFileTextBox.Text.LastIndexOf('\\');
                     if (pos != -1)
                     {
-                        outDirectory = this.vcfFileTextBox.Text.Substring(0);
-                        outDirectory = outDirectory.Remove(pos + 1);
+                        outDirectory = this.vcfFileTextBox.Text.Remove(pos + 1);
                     }
 
                     if (Directory.Exists(outDirectory))
@@ -771,7 +770,7 @@ namespace csvtovcard
         private void SingleFileRadioButton_CheckedChanged(object sender, EventArgs e)
         {
             this.outputFolderRadioButton.Checked = !this.singleFileRadioButton.Checked;
-            this.vcfFileTextBox.Enabled = this.singleFileRadioButton.Checked ? this.singleFileRadioButton.Enabled : false;
+            this.vcfFileTextBox.Enabled = this.singleFileRadioButton.Checked && this.singleFileRadioButton.Enabled;
             this.vcfSaveAsButton.Enabled = this.vcfFileTextBox.Enabled;
         }
 
@@ -855,8 +854,7 @@ namespace csvtovcard
         /// </summary>
         private string GetRelationValue(DataRow selectrow, string fieldName)
         {
-            int i;
-            for (i = 0; i < this.mappingGridView.Rows.Count; i++)
+            for (int i = 0; i < this.mappingGridView.Rows.Count; i++)
             {
                 if (string.Equals(this.mappingGridView.Rows[i].Cells[1].Value.ToString(), fieldName))
                 {
