@@ -83,7 +83,7 @@ namespace csvtovcard
         {
             // Holds the last "item" or "tab" menu entry so that following "info" rows become its
             // submenu entries. An "info" row seen before any such entry is skipped.
-            var currentMenuItem = default(ToolStripMenuItem);
+            ToolStripMenuItem currentMenuItem = null;
 
             for (int i = 0; i < this.colsrelation.GetLength(0); i++)
             {
